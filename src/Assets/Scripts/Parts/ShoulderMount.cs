@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Parts
+{
+    /// <summary>
+    /// Marker mount type that receives the default shoulders part.
+    /// </summary>
+    public class ShoulderMount :Mount
+    {
+    }
+}
