@@ -1,34 +1,55 @@
 using System;
+using System.Linq;
 using Assets.Scripts.Parts;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
 // Plays the builder scene: runs the first frame, then a command a line from standard input, each
-// followed by a frame, until the input ends.
+// followed by a frame, until the input ends or the game quits.
 var scene = new BuilderScene();
+bool quitting = false;
+Application.quitting += () => quitting = true;
 Host.Frame();
 PrintMech();
 
 string line;
-while ((line = Console.ReadLine()) != null)
+while (!quitting && (line = Console.ReadLine()) != null)
 {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
     if (words.Length == 0) continue;
+    float Number(int index) => float.Parse(words[index]);
     switch (words[0])
     {
+        case "click":
+            scene.Click(Number(1), Number(2));
+            Host.Frame();
+            PrintSelection();
+            break;
+        case "quit":
+            BuilderScene.Tap(scene.Quit);
+            Host.Frame();
+            break;
         default:
             Console.WriteLine($"unknown command: {words[0]}");
             break;
     }
 }
+if (quitting) Console.WriteLine("quit");
 
-// Each part of the mech and the mount it sits on.
+// Each part of the mech, the mount it sits on, and where it is in the world and on the screen.
 void PrintMech()
 {
     foreach (var part in Object.FindObjectOfType<Legs>().GetComponentsInChildren<Part>())
     {
         var mount = part.GetMount();
         var on = mount == null ? "" : $" on {mount.GetComponentInParent<Part>().name}/{mount.name}";
-        Console.WriteLine($"{part.name}{on} at {part.transform.position}");
+        var screen = scene.Camera.WorldToScreenPoint(part.transform.position);
+        Console.WriteLine($"{part.name}{on} at {part.transform.position}, screen ({screen.x:F0}, {screen.y:F0})");
     }
+}
+
+void PrintSelection()
+{
+    var outlined = Object.FindObjectOfType<Legs>().GetComponentsInChildren<Outline>().Where(o => o.enabled).Select(o => o.name);
+    Console.WriteLine($"selected: {(scene.SelectedPart == null ? "none" : scene.SelectedPart.name)}; outlined: {string.Join(", ", outlined)}");
 }
