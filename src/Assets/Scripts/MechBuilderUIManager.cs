@@ -38,6 +38,7 @@ namespace Assets.Scripts
             // Unsubscribed in OnDestroy, so the handlers don't outlive this object.
             mechBuilder.PartSelected += OnPartSelected;
             mechBuilder.PartDeselected += OnPartDeselected;
+            InitPartMenus();
         }
 
         public void InitPartMenus()
@@ -69,6 +70,7 @@ namespace Assets.Scripts
 
                 // Keep track of the button
                 buttons.Add(buttonGO.GetComponent<Button>());
+                buttonGO.GetComponent<Button>().onClick.AddListener(() => mechBuilder.SwapPart(part.name));
 
                 // Use the part's name to load the sprite icon
                 var sprite = GetSpriteFromName(part.name);
