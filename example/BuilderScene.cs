@@ -1,9 +1,12 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using Assets.Scripts;
+using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.InputSystem;
+using UnityEngine.UI;
 
 /// <summary>
 /// The host's part of the builder scene: the objects, components and references that the Unity scene
@@ -16,6 +19,9 @@ public class BuilderScene
     public readonly InputAction Quit;
     public readonly MechBuilder Builder;
     public readonly Camera Camera;
+    public readonly MechBuilderUIManager Menus;
+    // The menus of legs, shoulders, cockpits, weapons and shoulder rockets.
+    public readonly GameObject[] Panels;
 
     public BuilderScene()
     {
@@ -33,7 +39,34 @@ public class BuilderScene
         EventSystem.current = new GameObject("EventSystem").AddComponent<EventSystem>();
 
         InvokeEvents(Select, Builder.OnSelect);
+
+        // The button prefab is an asset: it is kept under an inactive holder, out of sight.
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        var buttonPrefab = new GameObject("PartButton");
+        buttonPrefab.transform.SetParent(prefabs.transform);
+        buttonPrefab.AddComponent<Image>();
+        buttonPrefab.AddComponent<Button>();
+        var label = new GameObject("Text");
+        label.transform.SetParent(buttonPrefab.transform);
+        label.AddComponent<TextMeshProUGUI>().text = "Button";
+
+        var canvas = new GameObject("Canvas");
+        Menus = canvas.AddComponent<MechBuilderUIManager>();
+        Host.Set(Menus, "mechBuilder", Builder);
+        Host.Set(Menus, "buttonPrefab", buttonPrefab);
+        Panels = new[] { "legListPannel", "shouldersListPannel", "cockpitListPannel", "weaponListPannel", "shoulderRocketsListPannel" }.Select(field =>
+        {
+            var panel = new GameObject(field);
+            panel.transform.SetParent(canvas.transform);
+            panel.SetActive(false);
+            Host.Set(Menus, field, panel);
+            return panel;
+        }).ToArray();
     }
+
+    // Fails when more than one is shown.
+    public GameObject ShownPanel => Panels.SingleOrDefault(p => p.activeSelf);
 
     public Part SelectedPart => (Part)typeof(MechBuilder).GetField("selectedPart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Builder);
 
@@ -49,6 +82,16 @@ public class BuilderScene
     {
         var point = Camera.WorldToScreenPoint(target.transform.position);
         Click(point.x, point.y);
+    }
+
+    // A click on the shown menu button of a part: the mouse fires Select over the UI, then the button's onClick.
+    public bool ClickButton(string partName)
+    {
+        var button = Menus.GetButtons().Find(b => b.name == partName + "_Button" && b.gameObject.activeInHierarchy);
+        if (button == null) return false;
+        Click(Mouse.current.position.value.x, Mouse.current.position.value.y, overUI: true);
+        button.onClick.Invoke();
+        return true;
     }
 
     public static void Tap(InputAction action)

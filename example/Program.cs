@@ -25,6 +25,12 @@ while (!quitting && (line = Console.ReadLine()) != null)
             Host.Frame();
             PrintSelection();
             break;
+        case "button":
+            if (!scene.ClickButton(words[1])) Console.WriteLine($"no button {words[1]}_Button is shown");
+            Host.Frame();
+            PrintMech();
+            PrintSelection();
+            break;
         case "quit":
             BuilderScene.Tap(scene.Quit);
             Host.Frame();
@@ -51,5 +57,5 @@ void PrintMech()
 void PrintSelection()
 {
     var outlined = Object.FindObjectOfType<Legs>().GetComponentsInChildren<Outline>().Where(o => o.enabled).Select(o => o.name);
-    Console.WriteLine($"selected: {(scene.SelectedPart == null ? "none" : scene.SelectedPart.name)}; outlined: {string.Join(", ", outlined)}");
+    Console.WriteLine($"selected: {(scene.SelectedPart == null ? "none" : scene.SelectedPart.name)}; outlined: {string.Join(", ", outlined)}; panel: {scene.ShownPanel?.name ?? "none"}");
 }
