@@ -15,7 +15,7 @@ public class Roll_Wheels : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         //set the initial position of the object
-        oldPosition = new Vector3(0f, 0f, 0f);
+        oldPosition = transform.position;
 
         //calculate the length of the rim of the wheel
         wheelLength = wheelDiameter * (Mathf.PI);     
