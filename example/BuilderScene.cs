@@ -14,11 +14,17 @@ using UnityEngine.UI;
 /// </summary>
 public class BuilderScene
 {
+    public static readonly Vector3 CameraTarget = new Vector3(0f, 3f, 0f);
+
     public readonly GameObject GameController;
     public readonly InputAction Select;
     public readonly InputAction Quit;
+    public readonly InputAction Move;
+    public readonly InputAction Rotate;
     public readonly MechBuilder Builder;
+    public readonly Animator Animator;
     public readonly Camera Camera;
+    public readonly GameObject Wheel;
     public readonly MechBuilderUIManager Menus;
     // The menus of legs, shoulders, cockpits, weapons and shoulder rockets.
     public readonly GameObject[] Panels;
@@ -30,15 +36,26 @@ public class BuilderScene
         var input = GameController.AddComponent<PlayerInput>();
         Select = input.actions.AddAction("Select");
         Quit = input.actions.AddAction("Quit");
+        Move = input.actions.AddAction("Move");
+        Rotate = input.actions.AddAction("Rotate");
         Builder = GameController.AddComponent<MechBuilder>();
+        Animator = GameController.AddComponent<Animator>();
+        GameController.AddComponent<Movement>();
 
         // Where MechBuilderCameraControler leaves it: 7 back from its target, looking at it.
         var cameraObject = new GameObject("Main Camera") { tag = "MainCamera" };
-        cameraObject.transform.position = new Vector3(0f, 3f, -7f);
+        cameraObject.transform.position = CameraTarget + new Vector3(0f, 0f, -7f);
         Camera = cameraObject.AddComponent<Camera>();
+        var orbit = cameraObject.AddComponent<MechBuilderCameraControler>();
+        Host.Set(orbit, "target", CameraTarget);
         EventSystem.current = new GameObject("EventSystem").AddComponent<EventSystem>();
 
         InvokeEvents(Select, Builder.OnSelect);
+        InvokeEvents(Rotate, orbit.OnRotate);
+
+        Wheel = new GameObject("Wheel");
+        Wheel.transform.position = new Vector3(2f, 0.4f, -1f);
+        Wheel.AddComponent<Roll_Wheels>().wheelDiameter = 0.8f;
 
         // The button prefab is an asset: it is kept under an inactive holder, out of sight.
         var prefabs = new GameObject("Prefabs");
@@ -66,6 +83,9 @@ public class BuilderScene
     }
 
     // Fails when more than one is shown.
+    // The wheel's turn about its x axis, in 0..360 degrees.
+    public double WheelTurn => (2.0 * Math.Atan2(Wheel.transform.rotation.x, Wheel.transform.rotation.w) * 180.0 / Math.PI + 360.0) % 360.0;
+
     public GameObject ShownPanel => Panels.SingleOrDefault(p => p.activeSelf);
 
     public Part SelectedPart => (Part)typeof(MechBuilder).GetField("selectedPart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Builder);
@@ -75,7 +95,7 @@ public class BuilderScene
     {
         Mouse.current.position.value = new Vector2(x, y);
         EventSystem.current.pointerOverUI = overUI;
-        Tap(Select);
+        Tap(Select, 1f);
     }
 
     public void ClickOn(Component target)
@@ -94,9 +114,9 @@ public class BuilderScene
         return true;
     }
 
-    public static void Tap(InputAction action)
+    public static void Tap(InputAction action, object value)
     {
-        action.Press(1f);
+        action.Press(value);
         action.Release();
     }
 

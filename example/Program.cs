@@ -32,8 +32,25 @@ while (!quitting && (line = Console.ReadLine()) != null)
             PrintSelection();
             break;
         case "quit":
-            BuilderScene.Tap(scene.Quit);
+            BuilderScene.Tap(scene.Quit, 1f);
             Host.Frame();
+            break;
+        case "rotate":
+            BuilderScene.Tap(scene.Rotate, new Vector2(Number(1), Number(2)));
+            Host.Frame();
+            var view = scene.Camera.transform;
+            Console.WriteLine($"camera at {view.position}, {Vector3.Distance(view.position, BuilderScene.CameraTarget):F2} from its target, angles {view.eulerAngles}");
+            break;
+        case "move":
+            if (Number(1) == 0f && Number(2) == 0f) scene.Move.Release();
+            else scene.Move.Press(new Vector2(Number(1), Number(2)));
+            Host.Frame();
+            Console.WriteLine($"animator x {scene.Animator.GetFloat("x"):F2}, y {scene.Animator.GetFloat("y"):F2}");
+            break;
+        case "wheel":
+            scene.Wheel.transform.position = new Vector3(Number(1), Number(2), Number(3));
+            Host.Frame();
+            Console.WriteLine($"wheel turned {scene.WheelTurn:F2} degrees about x");
             break;
         default:
             Console.WriteLine($"unknown command: {words[0]}");

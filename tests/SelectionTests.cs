@@ -58,7 +58,7 @@ public class SelectionTests
         Application.quitting += onQuit;
         try
         {
-            BuilderScene.Tap(scene.Quit);
+            BuilderScene.Tap(scene.Quit, 1f);
             Host.Frame();
             Host.Frame();
             Assert.Equal(1, quits);
