@@ -25,6 +25,8 @@ public class BuilderScene
     public readonly Animator Animator;
     public readonly Camera Camera;
     public readonly GameObject Wheel;
+    public readonly Camera IconCamera;
+    public readonly IconMaker Icons;
     public readonly MechBuilderUIManager Menus;
     // The menus of legs, shoulders, cockpits, weapons and shoulder rockets.
     public readonly GameObject[] Panels;
@@ -57,6 +59,14 @@ public class BuilderScene
         Wheel.transform.position = new Vector3(2f, 0.4f, -1f);
         Wheel.AddComponent<Roll_Wheels>().wheelDiameter = 0.8f;
 
+        // As an icon scene holds it: an IconMaker with a camera of its own, and no item set.
+        IconCamera = new GameObject("Icon Camera").AddComponent<Camera>();
+        IconCamera.pixelWidth = 640;
+        IconCamera.pixelHeight = 480;
+        Icons = new GameObject("IconMaker").AddComponent<IconMaker>();
+        Host.Set(Icons, "cam", IconCamera);
+        Host.Set(Icons, "rotation", new Vector3(0f, 150f, 0f));
+
         // The button prefab is an asset: it is kept under an inactive holder, out of sight.
         var prefabs = new GameObject("Prefabs");
         prefabs.SetActive(false);
@@ -88,7 +98,9 @@ public class BuilderScene
 
     public GameObject ShownPanel => Panels.SingleOrDefault(p => p.activeSelf);
 
+    // Serialized fields, as Unity's inspector shows them.
     public Part SelectedPart => (Part)typeof(MechBuilder).GetField("selectedPart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Builder);
+    public GameObject IconItem => (GameObject)typeof(IconMaker).GetField("item", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Icons);
 
     // A mouse click at a screen point: Select is pressed and released there.
     public void Click(float x, float y, bool overUI = false)

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Assets.Scripts.Parts;
+using TMPro;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -51,6 +52,26 @@ while (!quitting && (line = Console.ReadLine()) != null)
             scene.Wheel.transform.position = new Vector3(Number(1), Number(2), Number(3));
             Host.Frame();
             Console.WriteLine($"wheel turned {scene.WheelTurn:F2} degrees about x");
+            break;
+        case "icon":
+            var texture = scene.Icons.CreateTexture();
+            Console.WriteLine($"texture {texture.width}x{texture.height} of {scene.Icons.GetItemName()}, now at {scene.IconItem.transform.position}, angles {scene.IconItem.transform.eulerAngles}");
+            break;
+        case "sprite":
+            var sprite = scene.Icons.CreateSprite();
+            Console.WriteLine($"sprite {sprite.rect.width}x{sprite.rect.height}, pivot {sprite.pivot}");
+            break;
+        case "digits":
+        case "phone":
+            // As a TextMeshPro input field does: each typed character goes to the validator.
+            TMP_InputValidator validator = words[0] == "digits" ? new TMP_DigitValidator() : new TMP_PhoneNumberValidator();
+            string text = "";
+            int caret = 0;
+            foreach (var ch in words.Length > 1 ? words[1] : "")
+            {
+                var taken = validator.Validate(ref text, ref caret, ch) != (char)0;
+                Console.WriteLine($"{ch} {(taken ? "taken" : "refused")}: \"{text}\", caret {caret}");
+            }
             break;
         default:
             Console.WriteLine($"unknown command: {words[0]}");
