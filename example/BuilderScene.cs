@@ -92,10 +92,10 @@ public class BuilderScene
         }).ToArray();
     }
 
-    // Fails when more than one is shown.
     // The wheel's turn about its x axis, in 0..360 degrees.
     public double WheelTurn => (2.0 * Math.Atan2(Wheel.transform.rotation.x, Wheel.transform.rotation.w) * 180.0 / Math.PI + 360.0) % 360.0;
 
+    // Fails when more than one is shown.
     public GameObject ShownPanel => Panels.SingleOrDefault(p => p.activeSelf);
 
     // Serialized fields, as Unity's inspector shows them.
@@ -126,6 +126,7 @@ public class BuilderScene
         return true;
     }
 
+    // The control is actuated and released.
     public static void Tap(InputAction action, object value)
     {
         action.Press(value);
