@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Assets.Scripts;
 using TMPro;
 using UnityEngine;
@@ -98,9 +97,8 @@ public class BuilderScene
     // Fails when more than one is shown.
     public GameObject ShownPanel => Panels.SingleOrDefault(p => p.activeSelf);
 
-    // Serialized fields, as Unity's inspector shows them.
-    public Part SelectedPart => (Part)typeof(MechBuilder).GetField("selectedPart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Builder);
-    public GameObject IconItem => (GameObject)typeof(IconMaker).GetField("item", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Icons);
+    public Part SelectedPart => (Part)Host.Get(Builder, "selectedPart");
+    public GameObject IconItem => (GameObject)Host.Get(Icons, "item");
 
     // A mouse click at a screen point: Select is pressed and released there.
     public void Click(float x, float y, bool overUI = false)

@@ -60,7 +60,7 @@ namespace UnityEngine
         internal IEnumerable<GameObject> Tree(bool activeOnly)
         {
             if (activeOnly && !activeSelf) return Enumerable.Empty<GameObject>();
-            return new[] { this }.Concat(transform.children.ToList().SelectMany(c => c.gameObject.Tree(activeOnly)));
+            return new[] { this }.Concat(transform.children.SelectMany(c => c.gameObject.Tree(activeOnly)));
         }
     }
 }

@@ -43,6 +43,9 @@ namespace UnityEngine
         // What a scene or prefab file does: sets a serialized field of a component.
         public static void Set(Component component, string field, object value) => SerializedField(component.GetType(), field).SetValue(component, value);
 
+        // What Unity's inspector shows: a serialized field of a component.
+        public static object Get(Component component, string field) => SerializedField(component.GetType(), field).GetValue(component);
+
         internal static FieldInfo SerializedField(Type type, string name) => SerializedFields(type).First(f => f.Name == name);
 
         internal static IEnumerable<T> Components<T>() => scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
