@@ -14,7 +14,7 @@ public class Mount : MonoBehaviour
         attachedPart.gameObject.transform.position = new Vector3(0.0f, 0.0f, 0.0f);
         // The world position set above is overridden by this local position.
         attachedPart.gameObject.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
-        attachedPart.gameObject.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+        attachedPart.gameObject.transform.localRotation = Quaternion.identity;
         part.AttachToMount(this);
     }
 
