@@ -51,6 +51,7 @@ public class IconMaker : MonoBehaviour
         // This clears the camera's target so the camera draws to the screen again.
         cam.targetTexture = null;
         RenderTexture.active = null;
+        Destroy(rt);
 
         // The pivot is centred so the sprite sits centred in the UI.
         return Sprite.Create(texture, new Rect(0.0f, 0.0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
@@ -91,6 +92,7 @@ public class IconMaker : MonoBehaviour
 
         cam.targetTexture = null;
         RenderTexture.active = null;
+        Destroy(rt);
 
         return texture;
     }

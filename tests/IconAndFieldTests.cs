@@ -16,12 +16,18 @@ public class IconAndFieldTests
         scene.IconCamera.pixelWidth = width;
         scene.IconCamera.pixelHeight = height;
         // Marks the corner of the centre square in what the camera renders into.
-        Camera.onPostRender = camera => RenderTexture.active.pixels[squareY * width + squareX] = 7;
+        RenderTexture rendered = null;
+        Camera.onPostRender = camera => (rendered = RenderTexture.active).pixels[squareY * width + squareX] = 7;
         try
         {
             var texture = scene.Icons.CreateTexture();
             Assert.Equal((200, 200), (texture.width, texture.height));
             Assert.Equal(7, texture.pixels[0]);
+            // The render textures are released once read.
+            var textureTarget = rendered;
+            scene.Icons.CreateSprite();
+            Host.Frame();
+            Assert.True(textureTarget == null && rendered == null);
         }
         finally
         {

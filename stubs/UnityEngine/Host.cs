@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class Host
     {
         internal static readonly List<GameObject> scene = new List<GameObject>();
-        internal static readonly List<GameObject> destroying = new List<GameObject>();
+        internal static readonly List<Object> destroying = new List<Object>();
 
         // Opens a new, empty scene.
         public static void Clear()
@@ -93,9 +93,13 @@ namespace UnityEngine
             return to;
         }
 
-        internal static void DestroyNow(GameObject obj)
+        internal static void DestroyNow(Object target)
         {
-            if (obj.destroyed) return;
+            if (target.destroyed || target is not GameObject obj)
+            {
+                target.destroyed = true;
+                return;
+            }
             obj.transform.parent?.children.Remove(obj.transform);
             foreach (var g in obj.Tree(false).ToList())
             {

@@ -20,7 +20,7 @@ namespace UnityEngine
 
         public static GameObject Instantiate(GameObject original, Transform parent = null) => Host.Clone(original, parent);
 
-        public static void Destroy(GameObject obj) => Host.destroying.Add(obj);
+        public static void Destroy(Object obj) => Host.destroying.Add(obj);
 
         public static void DestroyImmediate(GameObject obj) => Host.DestroyNow(obj);
 
