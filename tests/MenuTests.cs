@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.Scripts;
 using Assets.Scripts.Parts;
 using TMPro;
@@ -27,6 +28,12 @@ public class MenuTests
     {
         var parts = PartManager.Instance;
         var kinds = new[] { parts.Legs, parts.Shoulders, parts.Cockpits, parts.Weapons, parts.ShoulderRockets };
+        // Menus built again while one panel is shown keep only the new buttons, all of them live.
+        scene.ClickOn(Object.FindObjectOfType<Cockpit>());
+        scene.Menus.InitPartMenus();
+        var buttons = scene.Menus.GetButtons();
+        Assert.Equal(kinds.Sum(kind => kind.Count), buttons.Count);
+        Assert.DoesNotContain(buttons, button => button == null);
         for (int kind = 0; kind < kinds.Length; kind++)
         {
             var panel = scene.Panels[kind].transform;

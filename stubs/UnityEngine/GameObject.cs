@@ -42,8 +42,8 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
-        // Self first, then the children depth first; inactive objects and what is under them are left out.
-        public T[] GetComponentsInChildren<T>() => Tree(true).SelectMany(g => g.components.OfType<T>()).ToArray();
+        // Self first, then the children depth first; unless asked for, inactive objects and what is under them are left out.
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Tree(!includeInactive).SelectMany(g => g.components.OfType<T>()).ToArray();
 
         public T GetComponentInParent<T>()
         {

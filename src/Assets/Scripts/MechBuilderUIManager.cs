@@ -52,11 +52,13 @@ namespace Assets.Scripts
 
         private void InitialisePartList(List<GameObject> partList, GameObject displayPannel)
         {
-            var children = displayPannel.transform.GetComponentsInChildren<Button>();
+            // Hidden panels are searched too, so that all the old buttons are removed.
+            var children = displayPannel.transform.GetComponentsInChildren<Button>(true);
             foreach (var child in children)
             {
                 // DestroyImmediate removes the old buttons now rather than at the end of the
                 // frame, before the new ones are added.
+                buttons.Remove(child);
                 DestroyImmediate(child.gameObject);
             }
 
