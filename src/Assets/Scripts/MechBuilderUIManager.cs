@@ -117,10 +117,10 @@ namespace Assets.Scripts
             // Hide the current panel first so only one part menu is visible at a time.
             if (activeList != null)
                 activeList.SetActive(false);
+            activeList = null;
 
             // Cases are tried in order, so ShoulderRocketLauncher is checked before Weapon. If no
-            // case matches, activeList keeps the previous panel, and that panel is shown again
-            // below.
+            // case matches, no panel is shown.
             switch (args.Part)
             {
                 case Legs legs:
